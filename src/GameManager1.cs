@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameManager1 : MonoBehaviour {
+
+    public static bool isSoundMute;
+}
