@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Receives fade_out from golden_effect_controller.start_moving and records the request in
-/// is_fade_out and fade_out_value.
+/// Fades the material of render_to_fade over duration seconds of scaled time: fade_out (sent by
+/// golden_effect_controller.start_moving) to alpha fade_out_value, fade_in back to fade_in_value.
 /// </summary>
 public class fade_in_out : MonoBehaviour
 {
@@ -31,11 +31,10 @@ public class fade_in_out : MonoBehaviour
     void Update()
     {
 
-        if (is_fade_out)
+        if (is_fade_out || is_fade_in)
         {
-
-
-
+            lerper += Time.deltaTime / duration;
+            mat_to_fade.color = Color.Lerp(start_color, end_color, lerper);
         }
 
 
@@ -49,8 +48,11 @@ public class fade_in_out : MonoBehaviour
 
     public void fade_in()
     {
+        is_fade_out = false;
+        is_fade_in = true;
 
-
+        fade_in_value = 1;
+        start_fade(fade_in_value);
     }
     /// <summary>
     /// start_moving sends this without DontRequireReceiver, so this method has to exist on the same
@@ -58,8 +60,20 @@ public class fade_in_out : MonoBehaviour
     /// </summary>
     public void fade_out()
     {
+        is_fade_in = false;
         is_fade_out = true;
 
         fade_out_value = 0.5f;
+        start_fade(fade_out_value);
+    }
+
+    // Fades from the material's colour now to that colour with the given alpha.
+    void start_fade(float alpha)
+    {
+        mat_to_fade = render_to_fade.material;
+        start_color = mat_to_fade.color;
+        end_color = start_color;
+        end_color.a = alpha;
+        lerper = 0;
     }
 }

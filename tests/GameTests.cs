@@ -79,4 +79,43 @@ public class GameTests
         Assert.True(animator("soldier2", "fire") && animator("soldier2", "scared_run"));
         Assert.False(animator("soldier2", "run"));
     }
+
+    [Fact]
+    public void Golden_bullet_freezes_slows_flies_and_kills_its_target()
+    {
+        int killed = GameManager.soldier_killed;
+        var camera = GameObject.Find("camera");
+        var text = run("golden soldier1", "frames 1");
+        foreach (var sound in new[] { "fire_sound", "moving_sound" }) Assert.Contains("golden_bullet(Clone) plays " + sound, text);
+        Assert.Contains("sound: sound plays golden_bullet_", text);
+        Assert.InRange(Time.timeScale, 0.1f, 0.5f);
+        Assert.Contains("zoom panel hidden", text);
+        Assert.True(GameObject.Find("soldier2").GetComponent<UnityEngine.AI.NavMeshAgent>().isStopped);
+        Assert.True(camera.GetComponent<Animation>().isPlaying);
+        var bullet = GameObject.Find("golden_bullet(Clone)");
+        run("frames 10");
+        Assert.InRange(bullet.GetComponent<Renderer>().material.color.a, 0.5f, 0.99f);
+        text = run("frames 60");
+        Assert.Equal(killed + 1, GameManager.soldier_killed);
+        Assert.Contains("golden_bullet(Clone) plays hit_sound", text);
+        Assert.Contains("destroyed: golden_bullet(Clone)", text);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Contains("soldier1 destroyed | soldier2 1.00 | zoom panel shown", text);
+        Assert.True(camera.transform.parent == null && camera.transform.position.z < 0);
+        Assert.False(camera.GetComponent<Animation>().isPlaying);
+        Assert.DoesNotContain("has no receiver", text);
+    }
+
+    [Fact]
+    public void Fade_in_after_fade_out_comes_back_to_full_alpha()
+    {
+        var shot = new GameObject("shot");
+        var material = (shot.AddComponent<fade_in_out>().render_to_fade = shot.AddComponent<Renderer>()).material;
+        run("shot fade_out", "frames 30");
+        Assert.Equal(0.75f, material.color.a, 2);
+        run("frames 40");
+        Assert.Equal(0.5f, material.color.a, 3);
+        run("shot fade_in", "frames 70");
+        Assert.Equal(1f, material.color.a, 3);
+    }
 }
