@@ -193,8 +193,6 @@ public class interactive_sound_player : MonoBehaviour
     public void play_spotted_sound()
     {
 
-        generic_player(spotted_sound);
-
 		if (GameManager1.isSoundMute)
 		{
 			return;
@@ -311,7 +309,9 @@ public class interactive_sound_player : MonoBehaviour
             return;
         }
 
-        audio_player.PlayOneShot(head_shot, generic_vol);
+        int random_index = Random.Range(0, you_are_spotted.Length);
+
+        audio_player.PlayOneShot(you_are_spotted[random_index], generic_vol);
 
     }
 

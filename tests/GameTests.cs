@@ -118,4 +118,55 @@ public class GameTests
         run("shot fade_in", "frames 70");
         Assert.Equal(1f, material.color.a, 3);
     }
+
+    [Fact]
+    public void Each_voice_line_plays_the_clip_its_name_says_once()
+    {
+        var lines = new[] {
+            ("play_mans_left 1", "mans_left_1"), ("play_looser", "looser"), ("play_mission_accomplished", "mission_accom_"),
+            ("play_open_fire", "open_fire"), ("play_random_military_sound", "random_military_sound"),
+            ("play_request_air_support", "request_air_support"), ("play_under_heavyfire", "under_heavy_fire"),
+            ("play_spotted_sound", "spotted_sound"), ("play_generic_mission_fail", "generic_mission_fail_"),
+            ("play_wave_sound", "wave_sounds_"), ("play_youare_notforjob", "you_not_forjob"), ("play_you_spotted", "you_are_spotted_"),
+            ("play_youare_notgood", "you_are_notgood"), ("play_dont_waste_bulet", "dont_waste_bullet_"), ("play_golden_shot", "golden_bullet_"),
+            ("play_head_shot", "head_shot"), ("play_kill_em_all", "kill_them_all_"), ("play_kill_them_all", "kill_them_all_"),
+            ("play_shoot_for_head", "shoot_for_head"), ("play_try_again", "try_again"), ("try_some_othertime", "try_some_time"),
+            ("barrel_shot_sound", "barrel_blast") };
+        foreach (var (method, clip) in lines)
+            Assert.Equal(1, count(run("sound " + method, "frames 200"), "sound: sound plays " + clip));
+    }
+
+    [Fact]
+    public void Mute_silences_voice_lines_and_the_golden_bullet()
+    {
+        var text = run("mute on", "sound play_looser", "sound play_open_fire", "sound play_mission_accomplished",
+            "sound play_under_heavyfire", "sound play_fire_sound", "golden soldier1", "frames 80");
+        Assert.DoesNotContain("plays", text);
+        Assert.Contains("destroyed: golden_bullet(Clone)", text);
+    }
+
+    [Fact]
+    public void Mans_left_past_the_end_only_prints_its_message()
+    {
+        var text = run("sound play_mans_left 3");
+        Assert.Contains("check mans left array! there is a problem", text);
+        Assert.DoesNotContain("plays", text);
+    }
+
+    [Fact]
+    public void Generic_player_queues_one_line_behind_the_current_clip()
+    {
+        var text = run("sound play_open_fire", "sound play_youare_notgood", "sound play_try_again");
+        Assert.Contains("plays open_fire", text);
+        Assert.Contains("plays try_again", text);
+        Assert.DoesNotContain("you_are_notgood", text + run("frames 110"));
+        Assert.Contains("plays you_are_notgood", run("frames 20"));
+    }
+
+    [Fact]
+    public void Fire_sound_plays_about_one_call_in_three()
+    {
+        var text = run(Enumerable.Repeat("sound play_fire_sound", 300).ToArray());
+        Assert.InRange(count(text, "plays fire_sound"), 60, 140);
+    }
 }
