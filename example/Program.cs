@@ -95,19 +95,21 @@ public static class Program
     public static void run(string line)
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        var target = words.Length is 2 or 3 ? GameObject.Find(words[words[0] == "golden" ? 1 : 0]) : null;
+        var name = words.Length is 2 or 3 ? words[words[0] == "golden" ? 1 : 0] : null;
+        var target = name == null ? null : GameObject.Find(name);
         if (words.Length == 2 && words[0] == "frames")
             for (int i = int.Parse(words[1]); i > 0; i--) Engine.RunFrame();
         else if (words.Length == 2 && words[0] == "mute")
             GameManager1.isSoundMute = words[1] == "on";
         else if (words.Length is 2 or 3 && target == null)
-            Console.WriteLine("unknown object: " + words[words[0] == "golden" ? 1 : 0]);
+            Console.WriteLine("unknown object: " + name);
         else if (words.Length == 2 && words[0] == "golden")
         {
             var bullet = GameObject.Instantiate(golden_bullet, cam.transform.position, cam.transform.rotation);
             cam.transform.parent = bullet.transform;
-            bullet.GetComponent<golden_effect_controller>().set_final_target(target.transform.position);
-            bullet.GetComponent<golden_effect_controller>().set_final_gb(target);
+            var shot = bullet.GetComponent<golden_effect_controller>();
+            shot.set_final_target(target.transform.position);
+            shot.set_final_gb(target);
         }
         else if (target != null)
             target.SendMessage(words[1], words.Length == 3 ? float.Parse(words[2], CultureInfo.InvariantCulture) : null);
