@@ -178,8 +178,6 @@ public class interactive_sound_player : MonoBehaviour
 
     public void play_under_heavyfire()
     {
-        generic_player(you_not_forjob);
-
         if (GameManager1.isSoundMute)
         {
             return;

@@ -133,7 +133,11 @@ public class GameTests
             ("play_shoot_for_head", "shoot_for_head"), ("play_try_again", "try_again"), ("try_some_othertime", "try_some_time"),
             ("barrel_shot_sound", "barrel_blast") };
         foreach (var (method, clip) in lines)
-            Assert.Equal(1, count(run("sound " + method, "frames 200"), "sound: sound plays " + clip));
+        {
+            var text = run("sound " + method, "frames 200");
+            Assert.Equal(1, count(text, "sound: sound plays " + clip));
+            Assert.Equal(1, count(text, " plays "));
+        }
     }
 
     [Fact]
