@@ -192,11 +192,7 @@ public class golden_effect_controller : MonoBehaviour
 	public void start_cam_animation()
 	{
 
-		Animation cam_anim;
-		cam_anim = cam_object.GetComponent<Animation>();
-
-
-		cam_anim.CrossFade ("cam_anim1",0.01f);
+		cam_object.GetComponent<Animation>().CrossFade ("cam_anim1",0.01f);
 
 	}
 
@@ -212,11 +208,7 @@ public class golden_effect_controller : MonoBehaviour
 
 
 		cam_object.transform.parent = null;
-		Animation cam_anim;
-		cam_anim = cam_object.GetComponent<Animation>();
-
-
-		cam_anim.Stop();
+		cam_object.GetComponent<Animation>().Stop();
 		cam_object.SendMessage("start_backing",gameObject);
 	}
 
