@@ -86,22 +86,13 @@ public class enemy_damage : MonoBehaviour {
 
         // A scene object tagged "ingamegui" with InGameGUI must exist; otherwise this throws and
         // the ragdoll and removal never happen.
-        InGameGUI gui_is = GameObject.FindGameObjectWithTag("ingamegui").GetComponent<InGameGUI>();
-
-
-        gui_is.update_soldier_killed();
+        GameObject.FindGameObjectWithTag("ingamegui").GetComponent<InGameGUI>().update_soldier_killed();
 
         //instantiate the rag doll
 
-        GameObject temp_rag = Instantiate(dead_rag_doll, transform.position, transform.rotation);
+        Instantiate(dead_rag_doll, transform.position, transform.rotation);
 
-        if (temp_rag != null)
-        {
-            }
-
-
-            // Runs whether or not the ragdoll was created.
-            destroy_me();
+        destroy_me();
 
 
     }
