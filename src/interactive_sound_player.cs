@@ -245,7 +245,7 @@ public class interactive_sound_player : MonoBehaviour
     /// At most one clip can wait. While one is queued, further calls play at once, overlapping the
     /// current sound.
     /// </summary>
-    public void generic_player(AudioClip sound_name)
+    public void generic_player(AudioClip sound_clip)
     {
         if (GameManager1.isSoundMute)
         {
@@ -255,7 +255,7 @@ public class interactive_sound_player : MonoBehaviour
         if (current_clip != null && audio_player.isPlaying && !is_queued)
         {
             is_queued = true;
-            queued_clip = sound_name;
+            queued_clip = sound_clip;
 
             // The wait is the full length of the current clip, not its remaining time, and it runs
             // in scaled time. For example, a 3 s clip called 1 s in starts the queued clip at 4 s,
@@ -264,8 +264,8 @@ public class interactive_sound_player : MonoBehaviour
         }
         else
         {
-            current_clip = sound_name;
-            audio_player.PlayOneShot(sound_name, generic_vol);
+            current_clip = sound_clip;
+            audio_player.PlayOneShot(sound_clip, generic_vol);
         }
 
 
@@ -462,14 +462,14 @@ public class interactive_sound_player : MonoBehaviour
 			return;
 		}
 
-		// This local shadows the field, so each shot uses a random volume from 0.01 to 0.5.
-		float generic_vol=Random.Range(0.01f,0.5f);
+		// Each shot uses a random volume from 0.01 to 0.5.
+		float fire_vol=Random.Range(0.01f,0.5f);
 
 
 		// The int Range yields 0, 1 or 2, so about one call in three plays a sound.
 		if (Random.Range (0, 3) == 0) {
 
-			audio_player.PlayOneShot	(fire_sound,generic_vol);
+			audio_player.PlayOneShot	(fire_sound,fire_vol);
 
 		}
 
